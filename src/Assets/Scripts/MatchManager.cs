@@ -555,6 +555,7 @@ public class MatchManager : MonoBehaviour
         }
 
         Debug.Log(saveFile);
+        FileText.text = saveFile;
 
         ReadJson.RJsonInstance.InsertLevel("Level" + LevelNumber.text, saveFile);
     }

@@ -79,13 +79,15 @@ public class itemLoader : MonoBehaviour
             if (System.String.Equals(item.name.ToString(), key))
             {
                 string[] arrDescription = item.description.ToString().Split('|');
+                MatchManager.mmInstance.DeleteAll();
+                GridCreator.gcInstance.CreateGrid(arrDescription);
             }
         }
     }
 
     public void BTNCREATE()
     {
-        string temp = ColumnsAmount.text + '|' + RowsAmount.text;
+        string temp = RowsAmount.text + '|' + ColumnsAmount.text;
         for (int i = 0; i < (int.Parse(ColumnsAmount.text) * int.Parse(RowsAmount.text)); i++)
         {
             temp += "|6|0";
