@@ -21,9 +21,9 @@ public class ReadJson : MonoBehaviour
 
      //Referenciamos la URL en la que copiamos en host (pusimos una copia de este en el script insertLevel.php)
 
-     private string InsertLevelURL = "https://levels.example/insertLevel.php";
+     public string InsertLevelURL = "https://levels.example/insertLevel.php";
      //Esta variable guarda la url a la que nos vamos a comunicar mediante la funcion GetDataValue
-     private string LoadLevelURL = "https://levels.example/itemsData.php";
+     public string LoadLevelURL = "https://levels.example/itemsData.php";
 
      public string LevelFromPHP;
      private void Awake() 
