@@ -97,6 +97,9 @@ public class EditorTests
         string[] board = Board("columns 2", "rows 2", "create", "level 6", "load");
         Assert.Equal(new[] { "Linea 0 turn 0 at 238,300 | Linea 0 turn 0 at 562,300" }, board);
         Assert.Equal(2, Object.FindObjectsOfType(typeof(CollisionDetector)).Length);
+        Assert.Equal(board, Board("level 99", "load")); // a level the server hasn't
+        scene.readJson.LoadLevelURL = server + "/missing.php";
+        Assert.Equal(board, Board("level 6", "load")); // an error answer
     }
 
     [Fact]
@@ -117,6 +120,10 @@ public class EditorTests
         string screen = Play("level 8", "load", "check");
         Assert.Contains("Node: 12 / 12", screen);
         Assert.Contains("Foco encendido turn 90 at 184,84", screen);
+        // four rows of five: in every part of the board a tile met by no side stays unpowered
+        scene.readJson.InsertLevel("Level11", "4|5|1|3|4|0|6|0|6|0|1|2|4|0|1|1|4|0|1|1|4|1|6|0|6|0|6|0|6|0|6|0|1|3|4|0|6|0|6|0|6|0");
+        Play("level 11", "load");
+        Assert.DoesNotContain(scene.matchManager.myScripts, tile => tile.EnergyState && tile.ConnectedNodes == 0);
     }
 
     [Theory]

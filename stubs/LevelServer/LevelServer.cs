@@ -35,6 +35,7 @@ public static class LevelServer
                 else
                 {
                     context.Response.StatusCode = 404;
+                    answer = "Not Found";
                 }
                 using (StreamWriter writer = new StreamWriter(context.Response.OutputStream))
                 {

@@ -351,14 +351,17 @@ namespace UnityEngine
         }
     }
 
-    // Sends the form as a POST at once, and is done when made
+    // Sends the form as a POST at once, and is done when made; error is the answer's status when it is no success, else null
     public class WWW
     {
         public string text;
+        public string error;
 
         public WWW(string url, WWWForm form)
         {
-            text = UnityWebRequest.Post(url, form);
+            HttpResponseMessage answer = UnityWebRequest.Post(url, form);
+            text = answer.Content.ReadAsStringAsync().Result;
+            error = answer.IsSuccessStatusCode ? null : (int)answer.StatusCode + " " + answer.ReasonPhrase;
         }
     }
 }
@@ -369,10 +372,10 @@ namespace UnityEngine.Networking
     {
         private static readonly HttpClient client = new HttpClient();
 
-        // The body of the answer to the form, sent url-encoded
-        internal static string Post(string uri, WWWForm formData)
+        // The answer to the form, sent url-encoded
+        internal static HttpResponseMessage Post(string uri, WWWForm formData)
         {
-            return client.PostAsync(uri, new FormUrlEncodedContent(formData.fields)).Result.Content.ReadAsStringAsync().Result;
+            return client.PostAsync(uri, new FormUrlEncodedContent(formData.fields)).Result;
         }
     }
 }

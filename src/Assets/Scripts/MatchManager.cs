@@ -65,10 +65,9 @@ public class MatchManager : MonoBehaviour
             myScripts[i].ConnectedNodes = 0;
         }
 
-        EnergyStateLocal = false;
-
         for (int i = 1; i < _columnsToCheck - 1; i++)
         {
+            EnergyStateLocal = false;
 
             if (myScripts[i].sidevalues[3] == myScripts[i - 1].sidevalues[1] && myScripts[i].sidevalues[3])//This is the square on the top line, minus squares on the corner
             {
@@ -138,10 +137,9 @@ public class MatchManager : MonoBehaviour
                 myScripts[j].ConnectedNodes = 0;
             }
 
-            EnergyStateLocal = false;
-
             for (int j = _columnsToCheck; j <= (_rowsToCheck - 2) * _columnsToCheck; j += _columnsToCheck)
             {
+                EnergyStateLocal = false;
 
                 if (myScripts[j].sidevalues[1] == myScripts[j + 1].sidevalues[3] && myScripts[j].sidevalues[1])//This is the squares on the first column, minus corners
                 {
@@ -185,10 +183,9 @@ public class MatchManager : MonoBehaviour
                 myScripts[j].ConnectedNodes = 0;
             }
 
-            EnergyStateLocal = false;
-
             for (int j = _columnsToCheck + (_columnsToCheck - 1); j <= (_rowsToCheck - 2) * _columnsToCheck + (_columnsToCheck - 1); j += _columnsToCheck)
             {
+                EnergyStateLocal = false;
                  
                 if (myScripts[j].sidevalues[3] == myScripts[j - 1].sidevalues[1] && myScripts[j].sidevalues[3])//This is the squares on the last column, minus corners
                 {
@@ -284,10 +281,9 @@ public class MatchManager : MonoBehaviour
             myScripts[k].ConnectedNodes = 0;
         }
 
-        EnergyStateLocal = false;
-
         for (int k = (_rowsToCheck - 1) * _columnsToCheck + 1; k <= (_columnsToCheck * _rowsToCheck) - 2; k++)
         {
+            EnergyStateLocal = false;
 
             if (myScripts[k].sidevalues[3] == myScripts[k - 1].sidevalues[1] && myScripts[k].sidevalues[3])//This is the square on the bottom line, minus squares on the corner
             {
@@ -335,12 +331,11 @@ public class MatchManager : MonoBehaviour
                 }
             }
 
-            EnergyStateLocal = false;
-
             for (int j = 0; j < _rowsToCheck - 2; j++)
             {
                 for (int i = (_columnsToCheck + 1) + _columnsToCheck * j; i <= (_columnsToCheck + (_columnsToCheck - 2)) + _columnsToCheck * j; i++)
                 {
+                    EnergyStateLocal = false;
 
                     if (myScripts[i].sidevalues[1] == myScripts[i + 1].sidevalues[3] && myScripts[i].sidevalues[1])//This is the inner squares
                     {

@@ -62,6 +62,10 @@ public class itemLoader : MonoBehaviour
         
         StartCoroutine(ReadJson.RJsonInstance.GetDataValue("Level" + xlevel));
         yield return ReadJson.RJsonInstance.GetDataValue("Level" + xlevel);
+        if (string.IsNullOrEmpty(ReadJson.RJsonInstance.LevelFromPHP))
+        {
+            yield break; //no hay nivel: el tablero queda como estaba
+        }
         string[] arrDescription = ReadJson.RJsonInstance.LevelFromPHP.Split('|');
         yield return arrDescription;
         MatchManager.mmInstance.DeleteAll();

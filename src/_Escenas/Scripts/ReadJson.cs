@@ -40,7 +40,7 @@ public class ReadJson : MonoBehaviour
      IEnumerator Start ()
      {
           //guarda en formato de string (transformado desde JSON) lo que se encuentre en el archivo
-          jsonString = File.ReadAllText (Application.dataPath + "/Resources/ItemsJson.json");
+          jsonString = Resources.Load<TextAsset> ("ItemsJson").text;
           yield return jsonString;//una coroutine que hace que se guarde el jsonstring
           //guarda la data de todo el string, y la va dejando dentro de ItemjsonData
           itemData = JsonMapper.ToObject (jsonString);
@@ -58,6 +58,13 @@ public class ReadJson : MonoBehaviour
           //itemsDataString guarda el texto encontrado en la pagina de hosting
           string itemsDataString = www.text;
           Debug.Log("itemsDataString www "+ itemsDataString);
+
+          //si la peticion fallo, lo recibido no es un nivel
+          if (!string.IsNullOrEmpty (www.error))
+          {
+               Debug.Log("error www " + www.error);
+               itemsDataString = string.Empty;
+          }
 
           LevelFromPHP = itemsDataString;
     }
