@@ -40,9 +40,9 @@ public class GridCreator : MonoBehaviour {
 
 
 
-        float _d_tilex = float.Parse(width.ToString()) / tilex * (1f/_columns);
-        float _s_tilex = float.Parse(width.ToString()) / _columns / 2;
-        positionX[0] = 0 - float.Parse(width.ToString()) / 2 + _s_tilex;
+        float _d_tilex = (float)width / tilex * (1f/_columns);
+        float _s_tilex = (float)width / _columns / 2;
+        positionX[0] = 0 - (float)width / 2 + _s_tilex;
         for (int i = 1; i < _columns; i++)
         {
            positionX[i] = (positionX[i - 1]) + _s_tilex * 2;
@@ -68,7 +68,7 @@ public class GridCreator : MonoBehaviour {
 
 
 
-        keyPiecePrefabs[0].transform.localScale = new Vector3(float.Parse(width.ToString()) / tilex * (1f / _columns), float.Parse(width.ToString()) / tilex * (1f / _columns) * 1f, 1f);
+        keyPiecePrefabs[0].transform.localScale = new Vector3((float)width / tilex * (1f / _columns), (float)width / tilex * (1f / _columns) * 1f, 1f);
 
 
         /*
@@ -82,7 +82,7 @@ public class GridCreator : MonoBehaviour {
         keyPiecePrefabs[5].transform.localScale = keyPiecePrefabs[0].transform.localScale;
         keyPiecePrefabs[6].transform.localScale = keyPiecePrefabs[0].transform.localScale;
         float lossize = keyPiecePrefabs[0].transform.localScale.x;
-        keyPiecePrefabs[0].transform.localPosition = new Vector3((float.Parse(width.ToString()) / tilex * tilex) - (lossize * 5), keyPiecePrefabs[0].transform.localPosition.y, 1);
+        keyPiecePrefabs[0].transform.localPosition = new Vector3(((float)width / tilex * tilex) - (lossize * 5), keyPiecePrefabs[0].transform.localPosition.y, 1);
 
 
 

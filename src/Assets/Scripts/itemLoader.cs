@@ -80,9 +80,9 @@ public class itemLoader : MonoBehaviour
 
         foreach (Item item in container.items)
         {
-            if (System.String.Equals(item.name.ToString(), key))
+            if (System.String.Equals(item.name, key))
             {
-                string[] arrDescription = item.description.ToString().Split('|');
+                string[] arrDescription = item.description.Split('|');
                 MatchManager.mmInstance.DeleteAll();
                 GridCreator.gcInstance.CreateGrid(arrDescription);
             }

@@ -13,8 +13,8 @@ public class UIArrange : MonoBehaviour
 	//Funciones
 	private void Start ()
 	{
-		float w = float.Parse (Screen.width.ToString ());
-		float h = float.Parse (Screen.height.ToString ());
+		float w = Screen.width;
+		float h = Screen.height;
 
 		for (int i = 0; i < X.Length; i++)
 		{
