@@ -33,14 +33,12 @@ public class GridCreator : MonoBehaviour {
         _columns = int.Parse(arr[1]);
 
         float tilex = keyPiecePrefabs[0].gameObject.GetComponent<SpriteRenderer>().sprite.bounds.size.x;
-        float tiley = keyPiecePrefabs[0].gameObject.GetComponent<SpriteRenderer>().sprite.bounds.size.y;
 
         double height = Camera.main.orthographicSize * 2d * gridScale;
         double width = height / Screen.height * Screen.width * gridScale;
 
 
 
-        float _d_tilex = (float)width / tilex * (1f/_columns);
         float _s_tilex = (float)width / _columns / 2;
         positionX[0] = 0 - (float)width / 2 + _s_tilex;
         for (int i = 1; i < _columns; i++)
