@@ -1,5 +1,4 @@
 using System.Collections;
-using System.IO;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Networking;
